@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Per its comments, this rerolls random indices until each differs from those already chosen.
+/// Instantiates each pickup once, each at its own spawn location. Picks are rerolled until they differ
+/// from those already chosen, and a stored pick is an index plus one, as the arrays start filled with 0.
 /// </summary>
 public class SpawnPickUps : MonoBehaviour {
 	public GameObject[] pickUps;
@@ -16,7 +17,7 @@ public class SpawnPickUps : MonoBehaviour {
 	void Start () {
 	
 		pickUpsUsed = new int[pickUps.Length];
-		spawnLocationsUsed = new int [spawnLocationsUsed.Length]; 
+		spawnLocationsUsed = new int [spawnLocations.Length]; 
 		int i = 0; 
 
 		bool nSLoc = false;
@@ -32,7 +33,7 @@ public class SpawnPickUps : MonoBehaviour {
 
 				randLocation = Random.Range (0, spawnLocationsUsed.Length + 1);
 				int c= 0;
-				while (true) {
+				while (c < spawnLocationsUsed.Length) {
 					if (spawnLocationsUsed[c] == randLocation){
 						nSLoc = false;
 						break;
@@ -47,7 +48,7 @@ public class SpawnPickUps : MonoBehaviour {
 					
 				randItem = Random.Range (0, pickUps.Length + 1);
 				int n= 0;
-				while (true) {
+				while (n < pickUpsUsed.Length) {
 					if (pickUpsUsed[n] == randItem){
 						nPUp = false;
 						break;
@@ -56,6 +57,13 @@ public class SpawnPickUps : MonoBehaviour {
 					n++;
 				}
 								}
+
+				spawnLocationsUsed[i] = randLocation;
+				pickUpsUsed[i] = randItem;
+				Instantiate(pickUps[randItem - 1], spawnLocations[randLocation - 1].transform.position, Quaternion.identity);
+				nSLoc = false;
+				nPUp = false;
+				i++;
 	}
 
 	}

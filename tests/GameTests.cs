@@ -230,4 +230,20 @@ public class GameTests {
 		Engine.Frame(1);
 		Near(Vector3.up, timer.transform.position);
 	}
+
+	[Fact]
+	public void SpawnPickUpsPutsEachPickupOnceAtItsOwnSpawnLocation() {
+		SpawnPickUps spawner = new GameObject("Spawner").AddComponent<SpawnPickUps>();
+		spawner.pickUps = new[] { "A", "B", "C" }.Select(name => new GameObject(name)).ToArray();
+		spawner.spawnLocations = Enumerable.Range(1, 4).Select(i => Make("Location", i, 0)).ToArray();
+		foreach (GameObject pickUp in spawner.pickUps) {
+			pickUp.SetActive(false);
+		}
+
+		Engine.Frame(0.1f);
+		GameObject[] copies = Engine.Objects.Where(o => o.activeSelf && o.name.Length == 1).ToArray();
+		Assert.Equal(new[] { "A", "B", "C" }, copies.Select(o => o.name).OrderBy(n => n));
+		Assert.Equal(3, copies.Select(o => o.transform.position.x).Distinct().Count());
+		Assert.All(copies, o => Assert.Contains(o.transform.position.x, new[] { 1f, 2, 3, 4 }));
+	}
 }
