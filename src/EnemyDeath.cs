@@ -15,6 +15,8 @@ public class EnemyDeath : MonoBehaviour {
 	}
 
 	public void KillEnemy(){
+		walking.SetActive(false);
+		death.SetActive(true);
 	}
 	
 }

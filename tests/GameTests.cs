@@ -246,4 +246,15 @@ public class GameTests {
 		Assert.Equal(3, copies.Select(o => o.transform.position.x).Distinct().Count());
 		Assert.All(copies, o => Assert.Contains(o.transform.position.x, new[] { 1f, 2, 3, 4 }));
 	}
+
+	[Fact]
+	public void KillEnemySwapsTheWalkingModelForTheDeathModel() {
+		EnemyDeath enemy = new GameObject("Enemy").AddComponent<EnemyDeath>();
+		enemy.walking = new GameObject("Walking");
+		enemy.death = new GameObject("Death");
+		enemy.death.SetActive(false);
+		enemy.KillEnemy();
+		Assert.False(enemy.walking.activeSelf);
+		Assert.True(enemy.death.activeSelf);
+	}
 }
