@@ -3,9 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-/// <summary>Each test sets a scene up as the editor would, from an empty scene, and runs frames.</summary>
+// Each test sets a scene up as the editor would, from an empty scene; one class, so they run one at a time.
 public class GameTests {
 
 	public GameTests() {

@@ -139,7 +139,6 @@ namespace UnityEngine {
 	}
 
 	public class Animator : Behaviour {
-		/// <summary>The state last played.</summary>
 		public string state { get; private set; }
 
 		public void Play(string stateName) => state = stateName;
