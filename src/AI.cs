@@ -47,7 +47,7 @@ public abstract class AI : MonoBehaviour {
 		// Players are looked up only once at start, so a player spawned later is never checked.
 		players = GameObject.FindGameObjectsWithTag ("Player");
 
-		currentWayPoint = FindClosetWayPoint();
+		currentWayPoint = FindClosestWayPoint();
 	}
 	
 	// Update is called once per frame
@@ -81,7 +81,7 @@ public abstract class AI : MonoBehaviour {
 		transform.position = Vector3.MoveTowards(transform.position, targetPosition, step);
 	}
 
-	int FindClosetWayPoint(bool ignoreCurrent = false) {
+	int FindClosestWayPoint(bool ignoreCurrent = false) {
 		float minDistance = 0.0F;
 		
 		int closestWayPoint = 0;
@@ -144,10 +144,10 @@ public abstract class AI : MonoBehaviour {
 		if (InRange(distance, range)) {
 
 			Vector3 direction = target.position - transform.position;
-			float tempAngle = Vector3.Angle(direction, transform.forward);
+			float angle = Vector3.Angle(direction, transform.forward);
 			RaycastHit hit;
 
-			if (tempAngle < 45) {
+			if (angle < 45) {
 				if ((Physics.Raycast(transform.position, direction, out hit )) 
 				    && hit.collider.gameObject.name == target.name) {
 
