@@ -20,8 +20,8 @@ public class SpawnPickUps : MonoBehaviour {
 		spawnLocationsUsed = new int [spawnLocations.Length]; 
 		int i = 0; 
 
-		bool nSLoc = false;
-		bool nPUp = false;
+		bool newLocationFound = false;
+		bool newPickUpFound = false;
 
 
 
@@ -29,31 +29,31 @@ public class SpawnPickUps : MonoBehaviour {
 	while(i < pickUps.Length){
 
 				//have to get random spawn location to find out if it not equal to the ones that came before it (the ones in the array)
-				while (nSLoc == false) {
+				while (newLocationFound == false) {
 
 				randLocation = Random.Range (0, spawnLocationsUsed.Length + 1);
 				int c= 0;
 				while (c < spawnLocationsUsed.Length) {
 					if (spawnLocationsUsed[c] == randLocation){
-						nSLoc = false;
+						newLocationFound = false;
 						break;
 					}
-					nSLoc = true;
+					newLocationFound = true;
 					c++;
 				}
 								}
 
 				//same thing for pickups (make sure we don't have a duplicate)
-				while (nPUp == false){ //while false
+				while (newPickUpFound == false){ //while false
 					
 				randItem = Random.Range (0, pickUps.Length + 1);
 				int n= 0;
 				while (n < pickUpsUsed.Length) {
 					if (pickUpsUsed[n] == randItem){
-						nPUp = false;
+						newPickUpFound = false;
 						break;
 					}
-					nPUp = true;
+					newPickUpFound = true;
 					n++;
 				}
 								}
@@ -61,8 +61,8 @@ public class SpawnPickUps : MonoBehaviour {
 				spawnLocationsUsed[i] = randLocation;
 				pickUpsUsed[i] = randItem;
 				Instantiate(pickUps[randItem - 1], spawnLocations[randLocation - 1].transform.position, Quaternion.identity);
-				nSLoc = false;
-				nPUp = false;
+				newLocationFound = false;
+				newPickUpFound = false;
 				i++;
 	}
 
